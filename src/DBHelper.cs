@@ -85,15 +85,11 @@ public class DBHelper : MonoBehaviour {
 		return result;
 	}
 
-	/// <summary>
-	/// Throws if no query ran since connectDB, because dbcmd is only assigned inside the query
-	/// methods.
-	/// </summary>
 	public void closeDB() {
 		// Clean up the reader and close the connection
 		if(reader != null) reader.Close();
 		reader = null;
-		dbcmd.Dispose();
+		if(dbcmd != null) dbcmd.Dispose();
 		dbcmd = null;
 		dbcon.Close();
 		dbcon = null;

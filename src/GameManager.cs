@@ -131,8 +131,7 @@ public class GameManager : MonoBehaviour
         {
             using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
             {
-                // A status of 299 is treated as failure.
-                bool isSuccess = (int)resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+                bool isSuccess = (int)resp.StatusCode < 300 && (int)resp.StatusCode >= 200;
                 if (isSuccess)
                 {
                     using (System.IO.StreamReader reader = new System.IO.StreamReader(resp.GetResponseStream()))

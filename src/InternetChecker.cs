@@ -49,8 +49,8 @@ public class InternetChecker : MonoBehaviour {
 		{
 			using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
 			{
-				// Only 2xx codes up to 298 count as success; anything else returns empty.
-				bool isSuccess = (int)resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+				// Only 2xx codes count as success; anything else returns empty.
+				bool isSuccess = (int)resp.StatusCode < 300 && (int)resp.StatusCode >= 200;
 				if (isSuccess)
 				{
 					using (System.IO.StreamReader reader = new System.IO.StreamReader(resp.GetResponseStream()))
