@@ -101,8 +101,10 @@ public static class Program
 		camera.AddComponent<cam_cs>();
 
 		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
-		manager.textTimeLeft = (manager.timeLeftOb = Ui("TimeLeft")).gameObject.AddComponent<Text>();
-		manager.textScore = (manager.scoreOb = Ui("Score")).gameObject.AddComponent<Text>();
+		manager.timeLeftOb = Ui("TimeLeft");
+		manager.textTimeLeft = manager.timeLeftOb.gameObject.AddComponent<Text>();
+		manager.scoreOb = Ui("Score");
+		manager.textScore = manager.scoreOb.gameObject.AddComponent<Text>();
 		manager.pauseOb = Ui("Pause");
 		manager.playOb = Ui("play");
 		manager.bgDinoOb = Picture("bgDino", "Untagged");

@@ -147,6 +147,7 @@ public class GameTests
 		Assert.False(steg.isDead);
 		Assert.True(brach.isDead);
 		Assert.Equal("Finish", brach.tag);
+		Assert.Equal(49, enemies.GetEnemyCnt());
 		Assert.Contains("Score: Score : 200", Program.Handle("wait 0.1"));
 		Assert.True(steg.isDead);
 		Assert.Equal(48, enemies.GetEnemyCnt());
@@ -210,16 +211,23 @@ public class GameTests
 		Program.Handle("press btnDino3");
 		rex_cs rex = Player.GetComponent<rex_cs>();
 		rex.playFootStep();
+		rex.playAttack();
+		rex.playDie();
 		Assert.Equal(1, Count("PlayOneShot Bigstep 0.75"));
+		Assert.Equal(1, Count("PlayOneShot Carngrowl2 0.5"));
+		Assert.Equal(1, Count("PlayOneShot Carngrowl1 0.7"));
 
 		rex.transform.position = new Vector3(-30f, 2f, -30f);
+		rex.spineYaw = 20f;
 		Frame();
 		Assert.Equal(0f, rex.transform.position.y);
+		Assert.Equal(19f, rex.spineYaw, 3);
 		rex.playFootStep();
 		Assert.Equal(1, Count("PlayOneShot Largesplash 0.75"));
 
-		Object.FindObjectsOfType<rex_cs>().First(r => r.AI).playFootStep();
-		Assert.Equal(1, Count("PlayOneShot Bigstep 0.3"));
+		Program.Handle("press btnDino1");
+		rex.playFootStep();
+		Assert.Equal(1, Count("PlayOneShot Largesplash 0.3"));
 	}
 
 	[Fact]
