@@ -34,7 +34,7 @@ namespace UnityEngine
 		/// Drops the scene's objects but those kept by DontDestroyOnLoad, builds the scene, then
 		/// awakes every new object once the whole scene exists.
 		/// </summary>
-		public static void Load(int index)
+		static void Load(int index)
 		{
 			scene.RemoveAll(o => !o.kept);
 			touching.Clear();
