@@ -163,7 +163,7 @@ public abstract class dino_cs : MonoBehaviour {
 					gameManager.addScore (score);
 					gameManager.subEnemyCnt ();			//update list			
 					
-					// The "Finish" tag matches none of the player's contact checks. Destroy waits
+					// The "Finish" tag matches none of the player's attack checks. Destroy waits
 					// 20 seconds so the death clip can play.
 					this.tag = "Finish";
 					Destroy (this.gameObject, 20.0f);	//destory game object 
@@ -257,7 +257,7 @@ public abstract class dino_cs : MonoBehaviour {
 			onwater = false;			
 		}
 		
-		// Leaving any dinosaur ends the attack.
+		// Leaving any dinosaur, live or dead, ends the attack.
 		if (gameManager.IsPlaying () == true && !AI) {
 			if (coll.gameObject.tag == "Dino1") {
 				resetAttack();
@@ -266,6 +266,8 @@ public abstract class dino_cs : MonoBehaviour {
 			} else if (coll.gameObject.tag == "Dino3") {
 				resetAttack ();
 			} else if (coll.gameObject.tag == "Dino4") {
+				resetAttack ();
+			} else if (coll.gameObject.tag == "Finish") {
 				resetAttack ();
 			}
 		}

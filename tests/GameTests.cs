@@ -194,6 +194,15 @@ public class GameTests
 		Frame();
 		Assert.False(player.attack);
 
+		rex.transform.position = new Vector3(4f, 0f, 0f);
+		Frame();
+		rex.transform.position = new Vector3(2f, 0f, 0f);
+		Frame();
+		Assert.True(rex.isDead);
+		rex.transform.position = new Vector3(100f, 0f, 0f);
+		Frame();
+		Assert.False(player.attack);
+
 		Program.Handle("tap -30 -30");
 		Program.Handle("wait 8");
 		Assert.Equal(0.75f, player.anim.speed);
