@@ -105,6 +105,8 @@ public class DBHelper : MonoBehaviour {
 
 		try {
 			sql = "SELECT * FROM " + TABLE_LINK_LIST;
+			if(reader != null) reader.Close();
+			if(dbcmd != null) dbcmd.Dispose();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
@@ -135,6 +137,8 @@ public class DBHelper : MonoBehaviour {
 			sql = "INSERT INTO " + TABLE_LINK_LIST + "(" + COLUMNS_LINK_LIST[1] + 
 				"," + COLUMNS_LINK_LIST[2] + "," + COLUMNS_LINK_LIST[3] +
 				") VALUES (@name, @url, @iconUrl)";
+			if(reader != null) reader.Close();
+			if(dbcmd != null) dbcmd.Dispose();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			addParameter("@name", name);
@@ -160,6 +164,8 @@ public class DBHelper : MonoBehaviour {
 			// The table name is concatenated straight into the SQL, so it must be a known table
 			// name.
 			sql = "delete from " + tableName;
+			if(reader != null) reader.Close();
+			if(dbcmd != null) dbcmd.Dispose();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
@@ -177,6 +183,8 @@ public class DBHelper : MonoBehaviour {
 
 		try {
 			sql = "SELECT * FROM " + TABLE_LINK_LIST;
+			if(reader != null) reader.Close();
+			if(dbcmd != null) dbcmd.Dispose();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
