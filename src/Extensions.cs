@@ -11,10 +11,10 @@ public static class Extensions {
 	{ 
 		if(p_image!=null)
 		{
-			Color __alpha = p_image.color;
+			Color color = p_image.color;
 			// Color alpha is 0 to 1, so any value of 1 or more is fully opaque.
-			__alpha.a = p_transparency;
-			p_image.color = __alpha;    
+			color.a = p_transparency;
+			p_image.color = color;    
 		}
 	}
 

@@ -126,10 +126,10 @@ public abstract class dino_cs : MonoBehaviour {
 	public void UpdateFrame() {
 		if(AI){	//logic to run computer-controlled character if AI is set to true.						
 			// Kill radius: 3 units, or 5 for the "Dino2" tag.
-			float myScore = 3f;
+			float killRadius = 3f;
 
 			if(tagName == "Dino2"){
-				myScore = 5f;
+				killRadius = 5f;
 			}
 
 			//calculate distance between the gameobject and the player
@@ -154,7 +154,7 @@ public abstract class dino_cs : MonoBehaviour {
 				
 				// The player coming this close kills the AI. isDead makes the score and enemy
 				// count change only once.
-				if (distance < myScore && !isDead) {	//if close enough, the computer character is dead
+				if (distance < killRadius && !isDead) {	//if close enough, the computer character is dead
 					anim.SetBool ("attack", false);
 					anim.SetBool ("die", true);		//animation
 
@@ -278,9 +278,9 @@ public abstract class dino_cs : MonoBehaviour {
 		this.destination = destination;
 
 		// Flattened to this height, so the target rotation is a turn about the vertical axis only.
-		Vector3 destination1 = destination;
-		destination1.y = transform.position.y;		
-		Vector3 moveBackVector = destination1 - transform.position;
+		Vector3 flatDestination = destination;
+		flatDestination.y = transform.position.y;		
+		Vector3 moveBackVector = flatDestination - transform.position;
 
 		//calculate quaternion value
 		characterTargetRotation = Quaternion.LookRotation(moveBackVector);
