@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour
             timePlaying += Time.deltaTime;
             // Ceil makes the clock show 00:01 during the first second; 61.2 s becomes 62, shown as
             // 01:02.
-            roundedSeconds = Mathf.CeilToInt ((float)timePlaying);
+            roundedSeconds = Mathf.CeilToInt (timePlaying);
             displaySeconds = roundedSeconds % 60;
             displayMinutes = roundedSeconds / 60;
             textTimeLeft.text = string.Format ("{0:00}:{1:00}", displayMinutes, displaySeconds);
@@ -178,7 +178,7 @@ public class GameManager : MonoBehaviour
 
     public Vector2 GetCurrentPosition()
     {
-        return (Vector2)Input.mousePosition;
+        return Input.mousePosition;
     }
     
     public Vector3 getPlayerPosition() {
@@ -238,9 +238,7 @@ public class GameManager : MonoBehaviour
     }
 
     public void setPlayer(string playerTag, string type) {
-        bool isNewPlayerFound = true;
-        GameObject playerO = null;
-        playerO = GameObject.FindGameObjectWithTag(playerTag);
+        GameObject playerO = GameObject.FindGameObjectWithTag(playerTag);
      
         // If no object carries the tag, nothing changes, including the current player.
         if (playerO != null) {

@@ -107,7 +107,7 @@ public class rex_cs : dino_cs {
 			    !anim.GetCurrentAnimatorStateInfo(0).IsName("Rex|Stand2A")) {
 
 				if (velocity.magnitude > StoppingDistance && arrived != true) {
-						transform.rotation = Quaternion.Slerp (transform.rotation, characterTargetRotation, 1.0f * Time.deltaTime);
+						transform.rotation = Quaternion.Slerp (transform.rotation, characterTargetRotation, Time.deltaTime);
 				}
 				
 				transform.position = transform.position + velocity * Time.deltaTime;					
@@ -128,7 +128,7 @@ public class rex_cs : dino_cs {
 							velZ -= Time.deltaTime* 0.5f;
 						}
 					
-						transform.Translate (0f, 0f, velZ * 1f * Time.deltaTime);
+						transform.Translate (0f, 0f, velZ * Time.deltaTime);
 				} else {
 					runToStand = false;
 				}

@@ -30,7 +30,7 @@ public abstract class walker_cs : dino_cs {
 			Vector3 velocity = Vector3.zero;
 			if (!arrived) {
 				velocity = (destination - transform.position).normalized * walkSpeed;
-				transform.rotation = Quaternion.Slerp (transform.rotation, characterTargetRotation, 1.0f * Time.deltaTime);
+				transform.rotation = Quaternion.Slerp (transform.rotation, characterTargetRotation, Time.deltaTime);
 			}
 			transform.position = transform.position + velocity * Time.deltaTime;
 
