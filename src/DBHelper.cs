@@ -105,8 +105,7 @@ public class DBHelper : MonoBehaviour {
 
 		try {
 			sql = "SELECT * FROM " + TABLE_LINK_LIST;
-			if(reader != null) reader.Close();
-			if(dbcmd != null) dbcmd.Dispose();
+			closeCommand();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
@@ -137,8 +136,7 @@ public class DBHelper : MonoBehaviour {
 			sql = "INSERT INTO " + TABLE_LINK_LIST + "(" + COLUMNS_LINK_LIST[1] + 
 				"," + COLUMNS_LINK_LIST[2] + "," + COLUMNS_LINK_LIST[3] +
 				") VALUES (@name, @url, @iconUrl)";
-			if(reader != null) reader.Close();
-			if(dbcmd != null) dbcmd.Dispose();
+			closeCommand();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			addParameter("@name", name);
@@ -149,6 +147,14 @@ public class DBHelper : MonoBehaviour {
 			// Show an error message
 			Debug.Log(e);
 		}
+	}
+
+	/// <summary>
+	/// Closes the previous query's reader and command before the next one is made.
+	/// </summary>
+	private void closeCommand() {
+		if(reader != null) reader.Close();
+		if(dbcmd != null) dbcmd.Dispose();
 	}
 
 	private void addParameter(string parameterName, string value) {
@@ -164,8 +170,7 @@ public class DBHelper : MonoBehaviour {
 			// The table name is concatenated straight into the SQL, so it must be a known table
 			// name.
 			sql = "delete from " + tableName;
-			if(reader != null) reader.Close();
-			if(dbcmd != null) dbcmd.Dispose();
+			closeCommand();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
@@ -183,8 +188,7 @@ public class DBHelper : MonoBehaviour {
 
 		try {
 			sql = "SELECT * FROM " + TABLE_LINK_LIST;
-			if(reader != null) reader.Close();
-			if(dbcmd != null) dbcmd.Dispose();
+			closeCommand();
 			dbcmd = dbcon.CreateCommand();
 			dbcmd.CommandText = sql;
 			reader = dbcmd.ExecuteReader();
